@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class TurnToFirst : MonoBehaviour
+{
+	private void Start()
+	{
+		SceneManager.LoadScene("firstScene");
+	}
+}
