@@ -82,31 +82,31 @@ public class Service : MonoBehaviour
 		{
 			if (order_num == 1)
 			{
-				_Coin = PlayerPrefs.GetInt("Coin", 0) + 500;
-				PlayerPrefs.SetInt("Coin", _Coin);
+				_Coin = PlayerPrefs.GetInt("Gold", 0) + 500;
+				PlayerPrefs.SetInt("Gold", _Coin);
 				GlobalValue.TheRecordNumber[0] = 1;
 				PlayerPrefsExtend.SetIntArray("TheRecordNumber", GlobalValue.TheRecordNumber);
 				GameObject.Find("Canvas").transform.Find("MainMenuBackground/Shop/MainMenuShop(Clone)/Commodity1/Buy1").gameObject.SetActive(value: false);
 			}
 			else if (order_num == 2)
 			{
-				_Coin = PlayerPrefs.GetInt("Coin", 0) + 1000;
-				PlayerPrefs.SetInt("Coin", _Coin);
+				_Coin = PlayerPrefs.GetInt("Gold", 0) + 1000;
+				PlayerPrefs.SetInt("Gold", _Coin);
 			}
 			else if (order_num == 3)
 			{
-				_Coin = PlayerPrefs.GetInt("Coin", 0) + 5000;
-				PlayerPrefs.SetInt("Coin", _Coin);
+				_Coin = PlayerPrefs.GetInt("Gold", 0) + 5000;
+				PlayerPrefs.SetInt("Gold", _Coin);
 			}
 			else if (order_num == 4)
 			{
-				_Coin = PlayerPrefs.GetInt("Coin", 0) + 10000;
-				PlayerPrefs.SetInt("Coin", _Coin);
+				_Coin = PlayerPrefs.GetInt("Gold", 0) + 10000;
+				PlayerPrefs.SetInt("Gold", _Coin);
 			}
 			else if (order_num == 5)
 			{
-				_Coin = PlayerPrefs.GetInt("Coin", 0) + 20000;
-				PlayerPrefs.SetInt("Coin", _Coin);
+				_Coin = PlayerPrefs.GetInt("Gold", 0) + 20000;
+				PlayerPrefs.SetInt("Gold", _Coin);
 			}
 			order_num = 99;
 		}
@@ -197,8 +197,8 @@ public class Service : MonoBehaviour
 		{
 			if (order_num2 == 1)
 			{
-				_Coin = PlayerPrefs.GetInt("Coin", 0) + 5000;
-				PlayerPrefs.SetInt("Coin", _Coin);
+				_Coin = PlayerPrefs.GetInt("Gold", 0) + 5000;
+				PlayerPrefs.SetInt("Gold", _Coin);
 			}
 			else if (order_num2 == 2)
 			{
@@ -247,45 +247,45 @@ public class Service : MonoBehaviour
 		int num = int.Parse(str);
 		if (num == 1)
 		{
-			_Coin = PlayerPrefs.GetInt("Coin", 0) + 500;
+			_Coin = PlayerPrefs.GetInt("Gold", 0) + 500;
 		}
 		else if (num == 2)
 		{
-			_Coin = PlayerPrefs.GetInt("Coin", 0) + 1000;
+			_Coin = PlayerPrefs.GetInt("Gold", 0) + 1000;
 		}
 		else if (num == 3)
 		{
-			_Coin = PlayerPrefs.GetInt("Coin", 0) + 1500;
+			_Coin = PlayerPrefs.GetInt("Gold", 0) + 1500;
 		}
 		else if (num == 4)
 		{
-			_Coin = PlayerPrefs.GetInt("Coin", 0) + 2000;
+			_Coin = PlayerPrefs.GetInt("Gold", 0) + 2000;
 		}
 		else if (num == 5)
 		{
-			_Coin = PlayerPrefs.GetInt("Coin", 0) + 2500;
+			_Coin = PlayerPrefs.GetInt("Gold", 0) + 2500;
 		}
 		else if (num == 6)
 		{
-			_Coin = PlayerPrefs.GetInt("Coin", 0) + 3000;
+			_Coin = PlayerPrefs.GetInt("Gold", 0) + 3000;
 		}
 		else if (num == 7)
 		{
-			_Coin = PlayerPrefs.GetInt("Coin", 0) + 3500;
+			_Coin = PlayerPrefs.GetInt("Gold", 0) + 3500;
 		}
 		else if (num == 8)
 		{
-			_Coin = PlayerPrefs.GetInt("Coin", 0) + 4000;
+			_Coin = PlayerPrefs.GetInt("Gold", 0) + 4000;
 		}
 		else if (num == 9)
 		{
-			_Coin = PlayerPrefs.GetInt("Coin", 0) + 4500;
+			_Coin = PlayerPrefs.GetInt("Gold", 0) + 4500;
 		}
 		else if (num == 10)
 		{
-			_Coin = PlayerPrefs.GetInt("Coin", 0) + 5000;
+			_Coin = PlayerPrefs.GetInt("Gold", 0) + 5000;
 		}
-		PlayerPrefs.SetInt("Coin", _Coin);
+		PlayerPrefs.SetInt("Gold", _Coin);
 	}
 
 	public void CallGetNoTest_BL()
