@@ -153,7 +153,7 @@ public static class Scenes
 
 	static void MainMenu()
 	{
-		MainCamera().AddComponent<Service>();
+		Service service = MainCamera().AddComponent<Service>();
 		Obj("ADS").AddComponent<AdsManager>();
 		Obj("IAP").AddComponent<Purchaser>();
 		Sounds("s_click", "s_rewardWindow");
@@ -176,6 +176,10 @@ public static class Scenes
 		Button("b_hats", main, menu.ButtonHat).AddComponent<ButtonClickEffect>();
 		Button("b_noAds", main, menu.ButtonNoADSbuy);
 		menu.freeGold1 = Button("freeGold1", main, menu.ButtonReward200);
+		Button("b_info", main, service.OpenInfo);
+		GameObject information = Obj("Information", Obj("Canvas"));
+		Button("b_closeInfo", information, () => information.SetActive(false));
+		information.SetActive(false);
 		Button("b_back", null, menu.ButtonExit);
 		SkinPlace place = Obj("SkinPlace", null, "Untagged", 0f, -3f, -20f).AddComponent<SkinPlace>();
 		Shop("skinScreen", true, place.RefreshSkin, menu.ButtonUnlockSkin, place.VideoSkin, menu.ButtonBuySkins);

@@ -131,4 +131,15 @@ public class MenuTests
 		Assert.Equal("1", SceneManager.GetActiveScene().name);
 		Assert.Equal(2, PlayerPrefs.GetInt("StartGameCount"));
 	}
+
+	[Fact]
+	public void InfoButtonOpensTheInformationPanelAndItsButtonClosesIt()
+	{
+		Play.Boot();
+		GameObject information = GameObject.Find("Canvas").transform.Find("Information").gameObject;
+		Assert.True(Game.Tap("b_info"));
+		Assert.True(information.activeSelf);
+		Assert.True(Game.Tap("b_closeInfo"));
+		Assert.False(information.activeSelf);
+	}
 }
