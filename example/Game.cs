@@ -35,12 +35,18 @@ public static class Game
 		return tapped;
 	}
 
-	public static void Type(string text)
+	// Types into the menu's input field; false where the screen has none (a round, the tutorial).
+	public static bool Type(string text)
 	{
-		InputField field = GameObject.Find("InputField").GetComponent<InputField>();
-		field.text = text;
-		field.onEndEdit();
+		GameObject go = GameObject.Find("InputField");
+		InputField field = go == null ? null : go.GetComponent<InputField>();
+		if (field != null)
+		{
+			field.text = text;
+			field.onEndEdit();
+		}
 		UnityPlayer.Step();
+		return field != null;
 	}
 
 	// The finger holds the joystick at x y; lifting it slashes.
@@ -91,13 +97,13 @@ public static class Program
 			string rest = words.Length > 1 ? words[1] : "";
 			string[] xy = rest.Split(' ');
 			if (words[0] == "tap" && !Game.Tap(rest)) Console.WriteLine("no button " + rest + " to tap");
-			else if (words[0] == "name") Game.Type(rest);
+			else if (words[0] == "name" && !Game.Type(rest)) Console.WriteLine("no input field to type in");
 			else if (words[0] == "stick") Game.Stick(Number(xy[0]), Number(xy[xy.Length - 1]));
 			else if (words[0] == "lift") Game.Lift();
 			else if (words[0] == "wait") Game.Wait(Number(rest));
 			else if (words[0] == "show") Console.Write(Game.Screen());
 			else if (words[0] == "quit") return;
-			else if (words[0] != "tap") Console.WriteLine("commands: tap NAME | name NICKNAME | stick X Y | lift | wait SECONDS | show | quit");
+			else if (words[0] != "tap" && words[0] != "name") Console.WriteLine("commands: tap NAME | name NICKNAME | stick X Y | lift | wait SECONDS | show | quit");
 		}
 	}
 

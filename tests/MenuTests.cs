@@ -26,6 +26,8 @@ public class MenuTests
 		Game.Type("    ");
 		Assert.Equal("小明", PlayerPrefs.GetString("Nickname"));
 		Assert.Equal("小明", Play.Get<InputField>("InputField").text);
+		Game.Tap("b_Play");
+		Assert.False(Game.Type("小红"));
 	}
 
 	[Fact]

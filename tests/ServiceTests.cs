@@ -15,4 +15,16 @@ public class ServiceTests
 		service.GetPayCallback("true");
 		Assert.Equal(5000, PlayerPrefs.GetInt("Gold"));
 	}
+
+	[Fact]
+	public void AnExchangeCodeAddsItsGoldAndAnUnknownOneKeepsTheGold()
+	{
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetInt("Gold", 300);
+		Service service = new GameObject("Main Camera").AddComponent<Service>();
+		service.GetEx_ID("0");
+		Assert.Equal(300, PlayerPrefs.GetInt("Gold"));
+		service.GetEx_ID("2");
+		Assert.Equal(1300, PlayerPrefs.GetInt("Gold"));
+	}
 }

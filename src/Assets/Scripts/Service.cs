@@ -285,6 +285,10 @@ public class Service : MonoBehaviour
 		{
 			_Coin = PlayerPrefs.GetInt("Gold", 0) + 5000;
 		}
+		else
+		{
+			return;
+		}
 		PlayerPrefs.SetInt("Gold", _Coin);
 	}
 
