@@ -363,7 +363,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void goOnGame () {
-		PlayerCharacter.GetComponent<Controll>().shiledRevival();
+		PlayerCharacter.GetComponent<Controll>().shieldRevival();
 	}
 
 	public void freeVideoRevivalNo () {

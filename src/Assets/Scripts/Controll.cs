@@ -273,21 +273,21 @@ public class Controll : MonoBehaviour
 		timerRaycast -= deltaTime;
 		if (stunTimer < 0f && animator.GetBool("Stun"))
 		{
-			animator.SetBool("Stun", value: false);
+			animator.SetBool("Stun", false);
 		}
 		if (iShield < 0f && Shield)
 		{
 			Shield = false;
 			shieldEffect.active = false;
 		}
-		if (iJetpack < 0f && (bool)jetpackDressed)
+		if (iJetpack < 0f && jetpackDressed)
 		{
 			UnityEngine.Object.Destroy(jetpackDressed);
 			slashBonus = 1f;
 		}
 		if (iCamera < 0f && iCamera != -9999f)
 		{
-			if (!Bot && (bool)Camera.main.GetComponent<CameraMovement>())
+			if (!Bot && Camera.main.GetComponent<CameraMovement>())
 			{
 				Camera.main.GetComponent<CameraMovement>().SetFieldView(new Vector2(16f, -1f));
 			}
@@ -314,7 +314,7 @@ public class Controll : MonoBehaviour
 		}
 		else if (impostor)
 		{
-			if ((bool)weaponSkin)
+			if (weaponSkin)
 			{
 				UnityEngine.Object.Destroy(weaponSkin);
 			}
@@ -344,7 +344,7 @@ public class Controll : MonoBehaviour
 					GameObject.Find("s_steps").GetComponent<AudioSource>().Play();
 				}
 				MovePlayer(new Vector2(CnInputManager.GetAxis("Horizontal"), CnInputManager.GetAxis("Vertical")) * 100f);
-				animator.SetBool("Run", value: true);
+				animator.SetBool("Run", true);
 			}
 			if (Input.GetMouseButtonUp(0))
 			{
@@ -355,17 +355,17 @@ public class Controll : MonoBehaviour
 		if (stopMove && stunTimer <= 0f)
 		{
 			stopMove = false;
-			animator.SetBool("Run", value: false);
+			animator.SetBool("Run", false);
 			if (am_temp < 0f && ad_temp > attackDelay)
 			{
 				if (!Bot)
 				{
 					GameObject.Find("s_slide").GetComponent<AudioSource>().Play();
 				}
-				animator.SetBool("Attack", value: true);
+				animator.SetBool("Attack", true);
 				am_temp = attackMove;
 				ad_temp = 0f;
-				if ((bool)GetComponent<Rigidbody>())
+				if (GetComponent<Rigidbody>())
 				{
 					GetComponent<Rigidbody>().mass = 10f;
 				}
@@ -390,7 +390,7 @@ public class Controll : MonoBehaviour
 			}
 			effectSlash.GetComponent<TrailRenderer>().emitting = false;
 		}
-		animator.SetBool("Attack", value: false);
+		animator.SetBool("Attack", false);
 		attackMove = attackMoveMax;
 		if (attackMove > attackMoveMax)
 		{
@@ -405,7 +405,7 @@ public class Controll : MonoBehaviour
 			timerHoldTarget -= Time.deltaTime;
 			if (am_temp < 0f)
 			{
-				if ((bool)botTarget && Vector3.Distance(botTarget.transform.position, base.transform.position) < 1f)
+				if (botTarget && Vector3.Distance(botTarget.transform.position, base.transform.position) < 1f)
 				{
 					timerHoldTarget = -1f;
 				}
@@ -437,7 +437,7 @@ public class Controll : MonoBehaviour
 					{
 						timerHoldTarget = UnityEngine.Random.Range(0.5f, 2f);
 					}
-					else if ((bool)enemy && Vector3.Distance(enemy.transform.position, base.transform.position) < 7.5f)
+					else if (enemy && Vector3.Distance(enemy.transform.position, base.transform.position) < 7.5f)
 					{
 						invers = -1;
 						if (base.transform.position.x > -11f && base.transform.position.x < 11f && base.transform.position.z > -11f && base.transform.position.z < 11f)
@@ -466,7 +466,7 @@ public class Controll : MonoBehaviour
 				if (timerRaycast < 0f)
 				{
 					timerRaycast = 0.3f;
-					if ((bool)botTarget)
+					if (botTarget)
 					{
 						LayerMask layerMask = LayerMask.GetMask("Wall");
 						if (Physics.Raycast(base.transform.position, botTarget.transform.position - base.transform.position, 2f, layerMask))
@@ -507,7 +507,7 @@ public class Controll : MonoBehaviour
 				}
 			}
 			MovePlayer(new Vector2(botTarget.transform.position.x - base.transform.position.x, botTarget.transform.position.z - base.transform.position.z));
-			animator.SetBool("Run", value: true);
+			animator.SetBool("Run", true);
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
@@ -533,8 +533,8 @@ public class Controll : MonoBehaviour
 			y *= Mathf.Abs(scale);
 		}
 		move = new Vector2(x, y);
-		rb.velocity = new Vector3(move.x * speed * Time.fixedDeltaTime * 10f * speedBonus * (float)invers, rb.velocity.y, move.y * speed * Time.fixedDeltaTime * 10f * speedBonus * (float)invers);
-		float targetAngle = Mathf.Atan2(move.x * (float)invers, move.y * (float)invers) * 57.29578f;
+		rb.velocity = new Vector3(move.x * speed * Time.fixedDeltaTime * 10f * speedBonus * invers, rb.velocity.y, move.y * speed * Time.fixedDeltaTime * 10f * speedBonus * invers);
+		float targetAngle = Mathf.Atan2(move.x * invers, move.y * invers) * Mathf.Rad2Deg;
 		float angle = Mathf.LerpAngle(base.transform.eulerAngles.y, targetAngle, Time.fixedDeltaTime * 10f);
 		base.transform.eulerAngles = new Vector3(0f, angle, 0f);
 	}
@@ -550,7 +550,7 @@ public class Controll : MonoBehaviour
 					GameObject.Find("GameManager").GetComponent<GameManager>().tutorStage = 2;
 				}
 				attackType = 0;
-				if ((bool)weaponSkin)
+				if (weaponSkin)
 				{
 					UnityEngine.Object.Destroy(weaponSkin);
 				}
@@ -572,7 +572,7 @@ public class Controll : MonoBehaviour
 			if (other.name == "Shotgun")
 			{
 				attackType = 1;
-				if ((bool)weaponSkin)
+				if (weaponSkin)
 				{
 					UnityEngine.Object.Destroy(weaponSkin);
 				}
@@ -598,7 +598,7 @@ public class Controll : MonoBehaviour
 			if (other.name == "Flamegun")
 			{
 				attackType = 2;
-				if ((bool)weaponSkin)
+				if (weaponSkin)
 				{
 					UnityEngine.Object.Destroy(weaponSkin);
 				}
@@ -628,7 +628,7 @@ public class Controll : MonoBehaviour
 			if (other.name == "Sawchain")
 			{
 				attackType = 3;
-				if ((bool)weaponSkin)
+				if (weaponSkin)
 				{
 					UnityEngine.Object.Destroy(weaponSkin);
 				}
@@ -786,7 +786,7 @@ public class Controll : MonoBehaviour
 	{
 	}
 
-	public void shiledRevival()
+	public void shieldRevival()
 	{
 		Time.timeScale = 1f;
 		PlayerPrefs.SetInt("RePlayerIndex", 10);
@@ -830,7 +830,7 @@ public class Controll : MonoBehaviour
 
 	public void HideBody()
 	{
-		animator.SetBool("Stun", value: false);
+		animator.SetBool("Stun", false);
 		textureSkin.active = false;
 		skin.active = false;
 	}
@@ -851,7 +851,7 @@ public class Controll : MonoBehaviour
 			base.transform.LookAt(fromPlayer.transform);
 			GetComponent<Rigidbody>().AddForce(-base.transform.forward * 5f, ForceMode.Impulse);
 			stunTimer = 1.5f;
-			animator.SetBool("Stun", value: true);
+			animator.SetBool("Stun", true);
 		}
 	}
 
@@ -871,7 +871,7 @@ public class Controll : MonoBehaviour
 			base.transform.LookAt(fromPlayer.transform);
 			GetComponent<Rigidbody>().AddForce(-base.transform.forward * 5f, ForceMode.Impulse);
 			stunTimer = 2f;
-			animator.SetBool("Stun", value: true);
+			animator.SetBool("Stun", true);
 		}
 	}
 }

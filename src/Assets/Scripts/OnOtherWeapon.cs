@@ -12,7 +12,7 @@ public class OnOtherWeapon : MonoBehaviour
 
 	private void OnTriggerStay(Collider other)
 	{
-		if ((bool)owner)
+		if (owner)
 		{
 			owner.CollisionDo(other.gameObject);
 		}

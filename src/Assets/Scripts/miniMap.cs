@@ -17,7 +17,7 @@ public class miniMap : MonoBehaviour
 		GameObject newPoint = Object.Instantiate(point, base.transform.position, base.transform.rotation);
 		newPoint.transform.parent = base.transform;
 		Component life = target.transform;
-		if ((bool)target.GetComponent<Controll>())
+		if (target.GetComponent<Controll>())
 		{
 			life = target.GetComponent<Controll>();
 			newPoint.GetComponent<SpriteRenderer>().sprite = target.GetComponent<Controll>().Icon;
