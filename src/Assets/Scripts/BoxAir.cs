@@ -27,7 +27,7 @@ public class BoxAir : MonoBehaviour
 
 	private void Update()
 	{
-		base.transform.Translate(Vector3.up * (0f - Time.deltaTime) * 15f);
+		base.transform.Translate(Vector3.up * -Time.deltaTime * 15f);
 		scales += Time.deltaTime * 0.2f;
 		shadow.transform.localScale = new Vector3(scales, scales, scales);
 		if (!(base.transform.position.y < 0f))
@@ -37,16 +37,16 @@ public class BoxAir : MonoBehaviour
 		base.transform.position = new Vector3(x, 0f, z);
 		Object.Destroy(box.GetComponent<Rotate>());
 		box.GetComponent<Animation>().Play();
-		GameObject gameObject = GameObject.Find("GameManager").GetComponent<GameManager>().Items[item];
-		GameObject gameObject2 = Object.Instantiate(gameObject, base.transform.position, base.transform.rotation);
-		gameObject2.name = gameObject.name;
+		GameObject prefab = GameObject.Find("GameManager").GetComponent<GameManager>().Items[item];
+		GameObject dropped = Object.Instantiate(prefab, base.transform.position, base.transform.rotation);
+		dropped.name = prefab.name;
 		Object.Destroy(base.gameObject, 3f);
 		Object.Destroy(shadow);
 		Object.Destroy(parachute);
 		Object.Destroy(this);
-		if ((bool)gameObject2)
+		if (dropped)
 		{
-			GameObject.Find("map").GetComponent<miniMap>().CreateOnMap(gameObject2);
+			GameObject.Find("map").GetComponent<miniMap>().CreateOnMap(dropped);
 		}
 	}
 }
