@@ -9,7 +9,7 @@ public static class GlobalValue
 
 	public static int GetShowAdsLevel;
 
-	public static int UITpyeAppear;
+	public static int UITypeAppear;
 
 	public static int[] TheRecordNumber;
 }

@@ -29,9 +29,9 @@ public class Service : MonoBehaviour
 
 	public void CallShowPhoneShake(int a)
 	{
-		AndroidJavaObject @static = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
 		order_num3 = a;
-		@static.Call("show_Phone_Vibrator", order_num3);
+		activity.Call("show_Phone_Vibrator", order_num3);
 	}
 
 	public void CallPay1(int index)
@@ -124,14 +124,14 @@ public class Service : MonoBehaviour
 
 	public void CallVideo(int num)
 	{
-		AndroidJavaObject @static = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
 		order_num1 = num;
-		@static.Call("show_Inter_Video_Ad", order_num1);
+		activity.Call("show_Inter_Video_Ad", order_num1);
 	}
 
 	public void GetOpenCallback(string str)
 	{
-		if (bool.Parse(str) && (bool)GameObject.Find("ADS"))
+		if (bool.Parse(str) && GameObject.Find("ADS"))
 		{
 			GameObject.Find("ADS").SendMessage("ShowRewarded", "500coins");
 		}
@@ -143,47 +143,47 @@ public class Service : MonoBehaviour
 		{
 			if (order_num1 == 1)
 			{
-				if ((bool)GameObject.Find("ADS"))
+				if (GameObject.Find("ADS"))
 				{
 					GameObject.Find("ADS").SendMessage("ShowRewarded", "200coins");
 				}
 			}
 			else if (order_num1 == 2)
 			{
-				if ((bool)GameObject.Find("ADS"))
+				if (GameObject.Find("ADS"))
 				{
 					GameObject.Find("ADS").SendMessage("ShowRewarded", "weapon_start");
 				}
 			}
 			else if (order_num1 == 3)
 			{
-				if ((bool)GameObject.Find("ADS"))
+				if (GameObject.Find("ADS"))
 				{
 					GameObject.Find("ADS").SendMessage("ShowRewarded", "speed_up");
 				}
 			}
 			else if (order_num1 == 4)
 			{
-				if ((bool)GameObject.Find("ADS"))
+				if (GameObject.Find("ADS"))
 				{
 					GameObject.Find("ADS").SendMessage("ShowRewarded", "claim_x3");
 				}
 			}
 			else if (order_num1 == 5)
 			{
-				if ((bool)GameObject.Find("ADS"))
+				if (GameObject.Find("ADS"))
 				{
 					GameObject.Find("ADS").SendMessage("ShowRewarded", "revival_video");
 				}
 			}
 			else if (order_num1 == 6)
 			{
-				if ((bool)GameObject.Find("ADS"))
+				if (GameObject.Find("ADS"))
 				{
 					GameObject.Find("ADS").SendMessage("ShowRewarded", "skin_video");
 				}
 			}
-			else if (order_num1 == 7 && (bool)GameObject.Find("ADS"))
+			else if (order_num1 == 7 && GameObject.Find("ADS"))
 			{
 				GameObject.Find("ADS").SendMessage("ShowRewarded", "hat_video");
 			}
@@ -212,9 +212,9 @@ public class Service : MonoBehaviour
 
 	public void CallComment(int num)
 	{
-		AndroidJavaObject @static = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
 		order_num2 = num;
-		@static.Call("show_Cm_Dialog", order_num2);
+		activity.Call("show_Cm_Dialog", order_num2);
 	}
 
 	public void CallVideoAppeared()
@@ -363,15 +363,15 @@ public class Service : MonoBehaviour
 
 	public void GetUIType(string str)
 	{
-		GlobalValue.UITpyeAppear = int.Parse(str);
+		GlobalValue.UITypeAppear = int.Parse(str);
 	}
 
 	public void OpenInfo()
 	{
-		GameObject gameObject = GameObject.Find("Canvas").transform.Find("Information").gameObject;
-		if (gameObject != null)
+		GameObject information = GameObject.Find("Canvas").transform.Find("Information").gameObject;
+		if (information != null)
 		{
-			gameObject.SetActive(value: true);
+			information.SetActive(true);
 		}
 	}
 }
