@@ -75,7 +75,7 @@ public class GameManager : MonoBehaviour {
 			GameObject[] posSpawn = GameObject.FindGameObjectsWithTag("Respawn");
 			if (posSpawn.Length != 0) {
 				int num1 = UnityEngine.Random.Range (0, posSpawn.Length);
-				GameObject player1 = (GameObject)Instantiate (Skins [PlayerPrefs.GetInt ("CurSkin")], posSpawn [num1].transform.position - new Vector3 (0, 0.2f, 0), base.transform.rotation);
+				GameObject player1 = Instantiate (Skins [PlayerPrefs.GetInt ("CurSkin")], posSpawn [num1].transform.position - new Vector3 (0, 0.2f, 0), base.transform.rotation);
 				PlayerCharacter = player1;
 				Camera.main.GetComponent<CameraMovement> ().hero = player1;
 				Destroy (posSpawn [num1]);
@@ -410,7 +410,7 @@ public class GameManager : MonoBehaviour {
 		{
 			float range = UnityEngine.Random.Range(posSpawn[num1].transform.position.x - posSpawn[num1].transform.localScale.x / 2, posSpawn[num1].transform.position.x + posSpawn[num1].transform.localScale.x / 2);
 			float range1 = UnityEngine.Random.Range(posSpawn[num1].transform.position.z - posSpawn[num1].transform.localScale.z / 2, posSpawn[num1].transform.position.z + posSpawn[num1].transform.localScale.z / 2);
-			GameObject obj = (GameObject)Instantiate(BoxAir, new Vector3(range, 0, range1), base.transform.rotation);
+			GameObject obj = Instantiate(BoxAir, new Vector3(range, 0, range1), base.transform.rotation);
 			if (PlayerPrefs.GetInt("WeaponStart") == 1)
 			{
 				if(num < 4) {
@@ -425,7 +425,7 @@ public class GameManager : MonoBehaviour {
 				{
 					range = UnityEngine.Random.Range(posSpawn[num1].transform.position.x - posSpawn[num1].transform.localScale.x / 2, posSpawn[num1].transform.position.x + posSpawn[num1].transform.localScale.x / 2);
 					range1 = UnityEngine.Random.Range(posSpawn[num1].transform.position.z - posSpawn[num1].transform.localScale.z / 2, posSpawn[num1].transform.position.z + posSpawn[num1].transform.localScale.z / 2);
-					obj = (GameObject)Instantiate(BoxAir, new Vector3(range, 0, range1), base.transform.rotation);
+					obj = Instantiate(BoxAir, new Vector3(range, 0, range1), base.transform.rotation);
 					obj.GetComponent<BoxAir>().SetItem(UnityEngine.Random.Range(4, Items.Length));
 				}		
 			}
@@ -439,7 +439,7 @@ public class GameManager : MonoBehaviour {
 		if (posSpawn.Length != 0)
 		{
 			GameObject.Find("s_createPlayer").GetComponent<AudioSource>().Play();
-			GameObject player1 = (GameObject)Instantiate (Skins [UnityEngine.Random.Range(0, Skins.Length)], posSpawn [num1].transform.position - new Vector3 (0, 0.2f, 0), base.transform.rotation);
+			GameObject player1 = Instantiate (Skins [UnityEngine.Random.Range(0, Skins.Length)], posSpawn [num1].transform.position - new Vector3 (0, 0.2f, 0), base.transform.rotation);
 			player1.GetComponent<Controll> ().Bot = true;
 
 			totalPlayers++;

@@ -113,10 +113,10 @@ public class Menu : MonoBehaviour {
 
 	public void UnlockHatsByVideo(){
 		GameObject gm = GameObject.Find ("GameManager");
-		GameObject[] skins = gm.GetComponent<GameManager> ().Hats;
+		GameObject[] hats = gm.GetComponent<GameManager> ().Hats;
 
 		for (int i = 1; i < 100; i++) {
-			int rnd = Random.Range (1, skins.Length);
+			int rnd = Random.Range (1, hats.Length);
 			if (PlayerPrefs.GetInt ("Hat" + rnd) == 0) {
 				Debug.Log (rnd);
 
@@ -335,10 +335,10 @@ public class Menu : MonoBehaviour {
 			RefreshGold();
 
 			GameObject gm = GameObject.Find ("GameManager");
-			GameObject[] skins = gm.GetComponent<GameManager> ().Hats;
+			GameObject[] hats = gm.GetComponent<GameManager> ().Hats;
 
 			for (int i = 1; i < 100; i++) {
-				int rnd = Random.Range (1, skins.Length);
+				int rnd = Random.Range (1, hats.Length);
 				if (PlayerPrefs.GetInt ("Hat" + rnd) == 0) {
 					i = 200;
 					PlayerPrefs.SetInt ("Hat" + rnd, 1);

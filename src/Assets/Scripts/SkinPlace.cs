@@ -48,7 +48,7 @@ public class SkinPlace : MonoBehaviour {
 			Destroy (child.gameObject);
 		}
 
-		GameObject skin = (GameObject)(Instantiate (skins [num], gameObject.transform.position, gameObject.transform.rotation));
+		GameObject skin = Instantiate (skins [num], gameObject.transform.position, gameObject.transform.rotation);
 		foreach(Transform child in skin.transform)
 		{
 			if (child.name == "downCircle") {
