@@ -74,11 +74,11 @@ public class GameManager : MonoBehaviour {
 			Debug.Log(b_nothx);
 			GameObject[] posSpawn = GameObject.FindGameObjectsWithTag("Respawn");
 			if (posSpawn.Length != 0) {
-				int num1 = UnityEngine.Random.Range (0, posSpawn.Length);
-				GameObject player1 = Instantiate (Skins [PlayerPrefs.GetInt ("CurSkin")], posSpawn [num1].transform.position - new Vector3 (0, 0.2f, 0), base.transform.rotation);
-				PlayerCharacter = player1;
-				Camera.main.GetComponent<CameraMovement> ().hero = player1;
-				Destroy (posSpawn [num1]);
+				int spawnIndex = UnityEngine.Random.Range (0, posSpawn.Length);
+				GameObject player = Instantiate (Skins [PlayerPrefs.GetInt ("CurSkin")], posSpawn [spawnIndex].transform.position - new Vector3 (0, 0.2f, 0), base.transform.rotation);
+				PlayerCharacter = player;
+				Camera.main.GetComponent<CameraMovement> ().hero = player;
+				Destroy (posSpawn [spawnIndex]);
 			} else {
 				PlayerCharacter = GameObject.FindGameObjectsWithTag ("Player") [0];
 				countPlayers = 2;
@@ -405,12 +405,12 @@ public class GameManager : MonoBehaviour {
 	public void NewItem(int num)
 	{
 		GameObject[] posSpawn = GameObject.FindGameObjectsWithTag("ItemRespawn");
-		int num1 = UnityEngine.Random.Range(0, posSpawn.Length);
+		int spawnIndex = UnityEngine.Random.Range(0, posSpawn.Length);
 		if (posSpawn.Length != 0)
 		{
-			float range = UnityEngine.Random.Range(posSpawn[num1].transform.position.x - posSpawn[num1].transform.localScale.x / 2, posSpawn[num1].transform.position.x + posSpawn[num1].transform.localScale.x / 2);
-			float range1 = UnityEngine.Random.Range(posSpawn[num1].transform.position.z - posSpawn[num1].transform.localScale.z / 2, posSpawn[num1].transform.position.z + posSpawn[num1].transform.localScale.z / 2);
-			GameObject obj = Instantiate(BoxAir, new Vector3(range, 0, range1), base.transform.rotation);
+			float x = UnityEngine.Random.Range(posSpawn[spawnIndex].transform.position.x - posSpawn[spawnIndex].transform.localScale.x / 2, posSpawn[spawnIndex].transform.position.x + posSpawn[spawnIndex].transform.localScale.x / 2);
+			float z = UnityEngine.Random.Range(posSpawn[spawnIndex].transform.position.z - posSpawn[spawnIndex].transform.localScale.z / 2, posSpawn[spawnIndex].transform.position.z + posSpawn[spawnIndex].transform.localScale.z / 2);
+			GameObject obj = Instantiate(BoxAir, new Vector3(x, 0, z), base.transform.rotation);
 			if (PlayerPrefs.GetInt("WeaponStart") == 1)
 			{
 				if(num < 4) {
@@ -423,9 +423,9 @@ public class GameManager : MonoBehaviour {
 				obj.GetComponent<BoxAir>().SetItem(num);
 				if (num < 4)
 				{
-					range = UnityEngine.Random.Range(posSpawn[num1].transform.position.x - posSpawn[num1].transform.localScale.x / 2, posSpawn[num1].transform.position.x + posSpawn[num1].transform.localScale.x / 2);
-					range1 = UnityEngine.Random.Range(posSpawn[num1].transform.position.z - posSpawn[num1].transform.localScale.z / 2, posSpawn[num1].transform.position.z + posSpawn[num1].transform.localScale.z / 2);
-					obj = Instantiate(BoxAir, new Vector3(range, 0, range1), base.transform.rotation);
+					x = UnityEngine.Random.Range(posSpawn[spawnIndex].transform.position.x - posSpawn[spawnIndex].transform.localScale.x / 2, posSpawn[spawnIndex].transform.position.x + posSpawn[spawnIndex].transform.localScale.x / 2);
+					z = UnityEngine.Random.Range(posSpawn[spawnIndex].transform.position.z - posSpawn[spawnIndex].transform.localScale.z / 2, posSpawn[spawnIndex].transform.position.z + posSpawn[spawnIndex].transform.localScale.z / 2);
+					obj = Instantiate(BoxAir, new Vector3(x, 0, z), base.transform.rotation);
 					obj.GetComponent<BoxAir>().SetItem(UnityEngine.Random.Range(4, Items.Length));
 				}		
 			}
@@ -435,16 +435,16 @@ public class GameManager : MonoBehaviour {
 	public void CreatePlayer()
 	{
 		GameObject[] posSpawn = GameObject.FindGameObjectsWithTag("Respawn");
-		int num1 = UnityEngine.Random.Range(0, posSpawn.Length);
+		int spawnIndex = UnityEngine.Random.Range(0, posSpawn.Length);
 		if (posSpawn.Length != 0)
 		{
 			GameObject.Find("s_createPlayer").GetComponent<AudioSource>().Play();
-			GameObject player1 = Instantiate (Skins [UnityEngine.Random.Range(0, Skins.Length)], posSpawn [num1].transform.position - new Vector3 (0, 0.2f, 0), base.transform.rotation);
-			player1.GetComponent<Controll> ().Bot = true;
+			GameObject player = Instantiate (Skins [UnityEngine.Random.Range(0, Skins.Length)], posSpawn [spawnIndex].transform.position - new Vector3 (0, 0.2f, 0), base.transform.rotation);
+			player.GetComponent<Controll> ().Bot = true;
 
 			totalPlayers++;
-			posSpawn [num1].tag = "Untagged";
-			Destroy (posSpawn [num1].gameObject);
+			posSpawn [spawnIndex].tag = "Untagged";
+			Destroy (posSpawn [spawnIndex].gameObject);
 			countPlayers = GameObject.FindGameObjectsWithTag("Player").Length;
 			t_countPlayers.GetComponent<Text>().text =  countPlayers + "/" + countPlayersMax;
 		}
