@@ -723,13 +723,13 @@ public class Controll : MonoBehaviour
 		}
 	}
 
-	public void CollisionDo(GameObject collision)
+	public void CollisionDo(GameObject other)
 	{
-		if (collision.tag == "Player" && am_temp > 0f && iAttack < 0f)
+		if (other.tag == "Player" && am_temp > 0f && iAttack < 0f)
 		{
-			collision.gameObject.GetComponent<Controll>().TakePush(base.gameObject);
+			other.gameObject.GetComponent<Controll>().TakePush(base.gameObject);
 		}
-		if (iAttack > 0f && collision.tag == "Player" && !collision.gameObject.GetComponent<Controll>().Shield)
+		if (iAttack > 0f && other.tag == "Player" && !other.gameObject.GetComponent<Controll>().Shield)
 		{
 			killCount++;
 			killCountRowCur++;
@@ -744,11 +744,11 @@ public class Controll : MonoBehaviour
 				itemUpText.GetComponent<Text>().text = "x" + killCountRowCur + " 击败";
 				itemUpText.transform.parent.gameObject.AddComponent<textInfo>();
 			}
-			if (GlobalValue.VideoAppear == 1 && collision.gameObject.name == PlayerPrefs.GetString("Nickname"))
+			if (GlobalValue.VideoAppear == 1 && other.gameObject.name == PlayerPrefs.GetString("Nickname"))
 			{
 				if (PlayerPrefs.GetInt("RePlayerIndex") > 1)
 				{
-					collision.gameObject.GetComponent<Controll>().YouGotKilled();
+					other.gameObject.GetComponent<Controll>().YouGotKilled();
 					timerHoldTarget = -1f;
 				}
 				else
@@ -760,7 +760,7 @@ public class Controll : MonoBehaviour
 			}
 			else
 			{
-				collision.gameObject.GetComponent<Controll>().YouGotKilled();
+				other.gameObject.GetComponent<Controll>().YouGotKilled();
 				timerHoldTarget = -1f;
 			}
 			if (attackType == 0)
