@@ -338,9 +338,9 @@ public class Service : MonoBehaviour
 		new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call("checkSendFlag_Again");
 	}
 
-	public void CallShowToast(string str0)
+	public void CallShowToast(string text)
 	{
-		new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call("showToast", str0);
+		new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call("showToast", text);
 	}
 
 	public void GameExit()
