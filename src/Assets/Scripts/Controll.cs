@@ -692,7 +692,7 @@ public class Controll : MonoBehaviour
 					itemUpText.transform.parent.gameObject.AddComponent<textInfo>();
 				}
 			}
-			if (!(other.name == "Jetpack"))
+			if (other.name != "Jetpack")
 			{
 				return;
 			}
