@@ -88,6 +88,21 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void AnUnarmedBotFleesAnArmedPlayerNearBy()
+	{
+		Play.Round();
+		Play.Drop("Knife", Play.Player);
+		Controll bot = Play.Bots[0].GetComponent<Controll>();
+		bot.transform.position = Play.Player.transform.position * 0.6f;
+		bot.timerHoldTarget = 0f;
+		UnityPlayer.Step();
+		Assert.Same(Play.Player, bot.botTarget);
+		float distance = Vector3.Distance(bot.transform.position, Play.Player.transform.position);
+		Game.Wait(0.3f);
+		Assert.True(Vector3.Distance(bot.transform.position, Play.Player.transform.position) > distance + 1f);
+	}
+
+	[Fact]
 	public void TheTutorialLeadsFromTheKnifeToTheEnemyAndBack()
 	{
 		Play.Boot(() => PlayerPrefs.SetString("Nickname", "小明"));

@@ -410,12 +410,15 @@ public class Controll : MonoBehaviour
 					timerHoldTarget = -1f;
 				}
 				GameObject enemy = null;
-				if (timerHoldTarget > 1.5f)
+				if (timerHoldTarget > 1.5f || timerHoldTarget < 0f)
 				{
 					foreach (GameObject candidate in GameObject.FindGameObjectsWithTag("Enemy"))
 					{
 						enemy = candidate;
-						timerHoldTarget = UnityEngine.Random.Range(0.5f, 1.2f);
+						if (timerHoldTarget > 1.5f)
+						{
+							timerHoldTarget = UnityEngine.Random.Range(0.5f, 1.2f);
+						}
 					}
 				}
 				if (!enemy && timerRaycast < 0f)
