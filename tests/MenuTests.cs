@@ -95,6 +95,19 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void WithEverySkinAndHatUnlockedNoGoldIsTaken()
+	{
+		Play.Boot(() => { PlayerPrefs.SetInt("Gold", 1800); for (int i = 1; i < 4; i++) { PlayerPrefs.SetInt("Skin" + i, 1); PlayerPrefs.SetInt("Hat" + i, 1); } });
+		Game.Tap("b_skins");
+		Game.Tap("skinScreen/b_unlock");
+		Game.Tap("b_back");
+		Game.Tap("b_hats");
+		Game.Tap("hatScreen/b_unlock");
+		Assert.Equal(1800, PlayerPrefs.GetInt("Gold"));
+		Assert.Equal("1800", Play.Text("t_gold"));
+	}
+
+	[Fact]
 	public void ShortGoldWithoutVideosOnlyTellsSo()
 	{
 		Play.Boot(() => PlayerPrefs.SetInt("Gold", 599), "0");

@@ -267,9 +267,6 @@ public class Menu : MonoBehaviour {
 		GameObject.Find ("s_click").GetComponent<AudioSource> ().Play ();
 
 		if(PlayerPrefs.GetInt("Gold") >= 600){
-			PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") - 600);
-			RefreshGold();
-
 			GameObject gm = GameObject.Find ("GameManager");
 			GameObject[] skins = gm.GetComponent<GameManager> ().Skins;
 
@@ -277,6 +274,8 @@ public class Menu : MonoBehaviour {
 				int rnd = Random.Range (1, skins.Length);
 				if (PlayerPrefs.GetInt ("Skin" + rnd) == 0) {
 					i = 200;
+					PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") - 600);
+					RefreshGold();
 					PlayerPrefs.SetInt ("Skin" + rnd, 1);
 
 					MetricaSkinUnlock ("hero", rnd, 1);
@@ -331,9 +330,6 @@ public class Menu : MonoBehaviour {
 		GameObject.Find ("s_click").GetComponent<AudioSource> ().Play ();
 
 		if(PlayerPrefs.GetInt("Gold") >= 1200){
-			PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") - 1200);
-			RefreshGold();
-
 			GameObject gm = GameObject.Find ("GameManager");
 			GameObject[] hats = gm.GetComponent<GameManager> ().Hats;
 
@@ -341,6 +337,8 @@ public class Menu : MonoBehaviour {
 				int rnd = Random.Range (1, hats.Length);
 				if (PlayerPrefs.GetInt ("Hat" + rnd) == 0) {
 					i = 200;
+					PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") - 1200);
+					RefreshGold();
 					PlayerPrefs.SetInt ("Hat" + rnd, 1);
 					MetricaSkinUnlock ("hat", rnd, 1);
 					foreach(Transform obj in GameObject.Find("hatScreen").transform)
